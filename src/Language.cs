@@ -5,4 +5,6 @@ public enum Language
 {
     ENG = 0,
     RUS = 1,
+    English = ENG,
+    Russian = RUS,
 }

@@ -30,7 +30,7 @@ public class NorvaRixAdsScheduler : MonoBehaviour {
 		Destroy(this.gameObject);
 	}
 
-	private IEnumerator sendClick() {
+	public static IEnumerator sendClick() {
 		string url = "http://www.norvarix.me/api/games/" + NorvaRixAd.Key + "/click/";
 		WWW www = new WWW(url);
 		yield return www;
