@@ -133,6 +133,7 @@ public static class Player
         {
             MainCamera();
             GameObject canvas = Ui("Canvas", null, typeof(CanvasScaler), typeof(option_camera));
+            canvas.GetComponent<CanvasScaler>().scaleFactor = 1.5f;
             canvas.GetComponent<option_camera>().canvas = canvas.GetComponent<CanvasScaler>();
             GameObject menu = Ui("Menu", canvas, typeof(Main_button_1));
             Label("StartText", menu, "Start");

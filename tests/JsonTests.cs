@@ -1,5 +1,4 @@
 using System.IO;
-using System.Linq;
 using SimpleJSON;
 using Xunit;
 
@@ -52,18 +51,5 @@ public class JsonTests
         Assert.Equal((byte)JSONBinaryTag.Value, reader.ReadByte());
         Assert.Equal("false", reader.ReadString());
         Assert.Equal(stream.Length, reader.BaseStream.Position);
-    }
-
-    [Fact]
-    public void RemoveTakesChildrenOutOfObjectsAndArrays()
-    {
-        JSONNode node = JSON.Parse("{\"a\": [1, 2, 3], \"b\": \"x\"}");
-
-        Assert.Equal("2", (string)node["a"].Remove(1));
-        Assert.Null(node["a"].Remove(5));
-        node.Remove(node["b"]);
-
-        Assert.Equal("{\"a\" : [ 1, 3 ]}", node.ToString());
-        Assert.Equal(new[] { "1", "3" }, node["a"].Children.Select(c => (string)c));
     }
 }

@@ -15,7 +15,10 @@ using System.Threading.Tasks;
 public static class Servers
 {
     static readonly string data = Path.Combine(AppContext.BaseDirectory, "data");
-    static readonly Dictionary<string, int> clicks = new Dictionary<string, int>();
+    /// <summary>
+    /// Clicks on the ads, by ad key.
+    /// </summary>
+    public static readonly Dictionary<string, int> Clicks = new Dictionary<string, int>();
 
     /// <summary>
     /// Servers PORT [HOST,HOST...]: with hosts given, only those answer, and the others are down (502).
@@ -66,10 +69,10 @@ public static class Servers
         }
         else if (host == "www.norvarix.me" && parts.Length == 4 && parts[0] == "api" && parts[1] == "games" && parts[3] == "click")
         {
-            lock (clicks)
+            lock (Clicks)
             {
-                clicks[parts[2]] = clicks.GetValueOrDefault(parts[2]) + 1;
-                Console.WriteLine("Click on the ad of " + parts[2] + ": " + clicks[parts[2]] + " in all");
+                Clicks[parts[2]] = Clicks.GetValueOrDefault(parts[2]) + 1;
+                Console.WriteLine("Click on the ad of " + parts[2] + ": " + Clicks[parts[2]] + " in all");
             }
             body = Encoding.UTF8.GetBytes("{}");
         }
