@@ -189,18 +189,23 @@ namespace UnityEngine
             foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToList())
             {
                 if (!gameObject.activeInHierarchy) return;
-                if (!behaviour.awoken)
-                {
-                    behaviour.awoken = true;
-                    Send(behaviour, "Awake");
-                    Send(behaviour, "OnEnable");
-                }
+                if (!behaviour.awoken) Awaken(behaviour);
                 else if (activation) Send(behaviour, "OnEnable");
             }
             foreach (Transform child in gameObject.transform.children.ToList())
             {
                 if (child.gameObject.activeInHierarchy) Enable(child.gameObject, activation);
             }
+        }
+
+        /// <summary>
+        /// A script's first coming on: Awake, then OnEnable.
+        /// </summary>
+        internal static void Awaken(MonoBehaviour behaviour)
+        {
+            behaviour.awoken = true;
+            Send(behaviour, "Awake");
+            Send(behaviour, "OnEnable");
         }
 
         /// <summary>

@@ -131,12 +131,7 @@ namespace UnityEngine
         {
             Component component = (Component)Activator.CreateInstance(type);
             Attach(component);
-            if (component is MonoBehaviour behaviour && !Host.loading && activeInHierarchy)
-            {
-                behaviour.awoken = true;
-                Host.Send(behaviour, "Awake");
-                Host.Send(behaviour, "OnEnable");
-            }
+            if (component is MonoBehaviour behaviour && !Host.loading && activeInHierarchy) Host.Awaken(behaviour);
             return component;
         }
 
