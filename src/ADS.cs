@@ -222,7 +222,7 @@ public class ADS : MonoBehaviour
         }
         else
         {
-            SceneManager.LoadScene(currentScene);
+            SceneManager.LoadScene(nextScene);
             countADS++;
         }
     }
@@ -234,7 +234,7 @@ public class ADS : MonoBehaviour
 
         public void onClose()
         {
-            SceneManager.LoadScene(currentScene);
+            SceneManager.LoadScene(nextScene);
         }
 
         public void onFail() { }

@@ -41,8 +41,8 @@ public class Initializer : MonoBehaviour
 	
 	
 	void  LoadUnlock (){
-		// These values are stored as "True" or "False" strings; a missing key counts as false, and
-		// any other stored text makes bool.Parse throw.
+		// These values are stored as "True" or "False" strings; a missing unlock counts as false, a
+		// missing rate_on leaves rating on, and any other stored text makes bool.Parse throw.
 		if(PlayerPrefs.HasKey("unlock_object_3")){
 			unlock_object_3=bool.Parse(PlayerPrefs.GetString("unlock_object_3"));
 		}else
@@ -60,7 +60,7 @@ public class Initializer : MonoBehaviour
 			rate_on=bool.Parse(PlayerPrefs.GetString("rate_on"));
 		}else
 		{
-			rate_on=false;
+			rate_on=true;
 		}
 		if(PlayerPrefs.HasKey("rate_counter")){
 			rate_counter=PlayerPrefs.GetInt("rate_counter");

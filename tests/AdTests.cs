@@ -17,9 +17,9 @@ public class AdTests
     {
         int clicks = Clicks();
         string[] steps = Session.Play("frames 2\ntap PrivacyPolicyWindow ApplyPolicy\nframes 1\ntap Menu start\nframes 60\n"
-            + "tap Select object_1\nframes 1\ntap LawnMower restart\ntap LawnMower restart\nframes 1\n"
-            + "back\nback\nframes 1\ntap Select object_1\nback\nframes 1\nshow NorvaRixAdsCanvas(Clone)/Panel/BodyPanel/Header/headerText\n"
-            + "tap NorvaRixAdsCanvas(Clone) onClose\nback\nback\nframes 1\ntap Select object_1\nback\nframes 1\ntap NorvaRixAdsCanvas(Clone) onDownload\n");
+            + "tap Select object_1\nframes 1\ntap LawnMower restart\ntap LawnMower restart\nframes 1\nback\nframes 1\nback\nframes 1\n"
+            + "tap Menu start\nback\nframes 1\nshow NorvaRixAdsCanvas(Clone)/Panel/BodyPanel/Header/headerText\ntap NorvaRixAdsCanvas(Clone) onClose\n"
+            + "tap Menu start\nback\nframes 1\ntap Menu start\nback\nframes 1\ntap NorvaRixAdsCanvas(Clone) onDownload\n");
 
         Assert.Contains("Banner YOUR_ADMOB_BANNER_ID load at Bottom", steps[2]);
         Assert.Contains("Banner loaded and shown", steps[3]);
@@ -28,15 +28,17 @@ public class AdTests
         Assert.Contains("Scene Game_Screen", steps[7]);
         Assert.DoesNotContain("Unity Ads show", steps[8]);
         Assert.Contains("Unity Ads show intersitialVideo", steps[9]);
-        Assert.Contains("Unity Ads show intersitialVideo", steps[12]);
-        Assert.Contains("Scene Selection_Screen", steps[13]);
-        Assert.DoesNotContain("Unity Ads show", steps[15]);
-        Assert.Contains("text \"Garden Puzzle\"", steps[17]);
-        Assert.Contains("Scene Game_Screen", steps[18]);
-        Assert.DoesNotContain("NorvaRixAdsCanvas", steps[19]);
-        Assert.Contains("Unity Ads show intersitialVideo", steps[20]);
-        Assert.DoesNotContain("Unity Ads show", steps[23]);
-        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.garden", steps[25]);
+        Assert.DoesNotContain("Unity Ads show", steps[11]);
+        Assert.Contains("Scene Selection_Screen", steps[11]);
+        Assert.Contains("Unity Ads show intersitialVideo", steps[13]);
+        Assert.Contains("Scene Start_Screen", steps[14]);
+        Assert.DoesNotContain("Unity Ads show", steps[16]);
+        Assert.Contains("text \"Garden Puzzle\"", steps[18]);
+        Assert.Contains("Scene Start_Screen", steps[19]);
+        Assert.Contains("Unity Ads show intersitialVideo", steps[21]);
+        Assert.DoesNotContain("Unity Ads show", steps[24]);
+        Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.garden", steps[26]);
+        Assert.Contains("Scene Start_Screen", steps[26]);
         Assert.Equal(clicks + 1, Clicks());
     }
 

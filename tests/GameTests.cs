@@ -50,6 +50,23 @@ public class GameTests
     }
 
     [Fact]
+    public void RatingPromptOpensOnTheFourthLawnUntilALowRating()
+    {
+        string data = Session.NewDataFolder();
+        int port = Session.StartServer(new string[0]);
+        string picks = "frames 2\ntap Menu start\n" + string.Concat(Enumerable.Repeat("tap Select object_1\nframes 1\nback\nframes 1\n", 3))
+            + "tap Select object_1\nframes 1\nshow fon_rate\n";
+        string[] steps = Session.Play(picks + "tap fon_rate star_1\n", data, port);
+
+        Assert.Contains("fon_rate: active True", steps[steps.Length - 2]);
+
+        steps = Session.Play(picks, data, port);
+
+        Assert.Contains("Scene Game_Screen", steps[steps.Length - 3]);
+        Assert.Contains("fon_rate: active False", steps[steps.Length - 1]);
+    }
+
+    [Fact]
     public void ShareScreenPreviewsTheScreenshotAndSendsItToEachTarget()
     {
         string data = Session.NewDataFolder();
