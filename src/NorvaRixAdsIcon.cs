@@ -13,11 +13,7 @@ public class NorvaRixAdsIcon : MonoBehaviour {
 	}
 
 	private static IEnumerator _LoadAd(string key, ADS ads) {
-		// The ad comes through NorvaRixAds' request, which fills NorvaRixAd and loads its image.
-		IEnumerator load = NorvaRixAds._LoadAd(key, ads);
-		while (load.MoveNext()) {
-			yield return load.Current;
-		}
+		// The icon shows the ad that NorvaRixAds.LoadAd, which ADS starts beside this, puts in NorvaRixAd.
 		while (true) {
 			GameObject parent = GameObject.Find(ads.NameParentForIcon);
 			if (NorvaRixAds.IsLoaded && parent != null && parent.transform.Find("NorvaRixAdsIcon") == null) {
