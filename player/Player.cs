@@ -12,7 +12,7 @@ using UnityEngine.UI;
 
 public static class Player
 {
-    const string Usage = "Commands: tap OBJECT METHOD [ARG], back, pointer X Y, frames N, show OBJECT, quit";
+    const string Usage = "Commands: tap OBJECT METHOD [ARG], back, banner, pointer X Y, frames N, show OBJECT, quit";
 
     public static void Main()
     {
@@ -46,6 +46,9 @@ public static class Player
                 break;
             case "back":
                 Host.PressKey(KeyCode.Escape);
+                break;
+            case "banner":
+                input = () => Console.WriteLine(GoogleMobileAds.Api.BannerView.Tap() ? "Banner tapped" : "No banner on screen");
                 break;
             case "pointer":
                 Input.mousePosition = new Vector3(float.Parse(words[1], CultureInfo.InvariantCulture), float.Parse(words[2], CultureInfo.InvariantCulture), 0);
@@ -86,6 +89,10 @@ public static class Player
         catch (TargetInvocationException e)
         {
             Debug.LogError(e.InnerException);
+        }
+        catch (TargetParameterCountException)
+        {
+            Console.WriteLine(Usage);
         }
     }
 

@@ -1,6 +1,7 @@
 // Stand-in for the Unity Ads SDK (UnityEngine.Advertisements; not the SDK): no ad network is reached.
 // An ad is ready one second of frame time after Initialize; Show prints the placement and reports the
-// result in the next frame, when the ad has played.
+// result in the next frame, when the ad has played: Finished, or what UNITY_ADS_RESULT names (Skipped,
+// Failed).
 using System;
 using System.Collections;
 
@@ -22,10 +23,7 @@ namespace UnityEngine.Advertisements
     {
         static float readyAt;
 
-        /// <summary>
-        /// What Show reports; a test may set it to Skipped or Failed.
-        /// </summary>
-        public static ShowResult result = ShowResult.Finished;
+        static readonly ShowResult result = Enum.Parse<ShowResult>(Environment.GetEnvironmentVariable("UNITY_ADS_RESULT") ?? "Finished");
 
         public static bool isSupported
         {

@@ -19,7 +19,8 @@ public class AdTests
         string[] steps = Session.Play("frames 2\ntap PrivacyPolicyWindow ApplyPolicy\nframes 1\ntap Menu start\nframes 60\n"
             + "tap Select object_1\nframes 1\ntap LawnMower restart\ntap LawnMower restart\nframes 1\nback\nframes 1\nback\nframes 1\n"
             + "tap Menu start\nback\nframes 1\nshow NorvaRixAdsCanvas(Clone)/Panel/BodyPanel/Header/headerText\ntap NorvaRixAdsCanvas(Clone) onClose\n"
-            + "tap Menu start\nback\nframes 1\ntap Menu start\nback\nframes 1\ntap NorvaRixAdsCanvas(Clone) onDownload\n");
+            + "tap Menu start\nback\nframes 1\ntap Menu start\nback\nframes 1\ntap NorvaRixAdsCanvas(Clone) onDownload\n"
+            + "banner\ntap Reclama ShowBanner\nbanner\n");
 
         Assert.Contains("Banner YOUR_ADMOB_BANNER_ID load at Bottom", steps[2]);
         Assert.Contains("Banner loaded and shown", steps[3]);
@@ -40,6 +41,8 @@ public class AdTests
         Assert.Contains("OpenURL https://play.google.com/store/apps/details?id=com.example.garden", steps[26]);
         Assert.Contains("Scene Start_Screen", steps[26]);
         Assert.Equal(clicks + 1, Clicks());
+        Assert.DoesNotContain("Analytics Баннер", steps[27]);
+        Assert.Contains("Analytics Баннер Клик=Start_Screen", steps[29]);
     }
 
     [Fact]

@@ -27,6 +27,22 @@ public class GameTests
         Assert.Contains("enabled False", steps[4]);
         Assert.Contains("Analytics ВыборКонтента Трава=Элемент_4", steps[5]);
         Assert.Contains("sprite gamescreen4_2", steps[7]);
+
+        data = Session.NewDataFolder();
+        string video = "frames 2\ntap Menu start\nframes 60\ntap Select object_3\ntap Select Yes\nframes 1\nshow lock_3\nshow ADV\n";
+        steps = Session.Play(video, data, setting: "UNITY_ADS_RESULT=Failed");
+
+        Assert.Contains("Unity Ads result Failed", steps[6]);
+        Assert.Contains("Image: sprite none, enabled True", steps[7]);
+        Assert.Contains("ADV: active True", steps[8]);
+        Assert.False(File.Exists(Path.Combine(data, "PlayerPrefs.txt")));
+
+        steps = Session.Play(video, data, setting: "UNITY_ADS_RESULT=Skipped");
+
+        Assert.Contains("Analytics Видеореклама Пропуск=Элемент_3", steps[6]);
+        Assert.Contains("Image: sprite none, enabled False", steps[7]);
+        Assert.Contains("ADV: active False", steps[8]);
+        Assert.Contains("unlock_object_3\ts:True", File.ReadAllText(Path.Combine(data, "PlayerPrefs.txt")));
     }
 
     [Fact]

@@ -42,8 +42,9 @@ public static class Session
 
     /// <summary>
     /// What the player printed, cut into steps: step 0 is the boot, step N what the N-th command printed.
+    /// A setting NAME=VALUE is given to the player's environment.
     /// </summary>
-    public static string[] Play(string commands, string data = null, int port = 0, string lang = "en_US.UTF-8")
+    public static string[] Play(string commands, string data = null, int port = 0, string lang = "en_US.UTF-8", string setting = null)
     {
         ProcessStartInfo start = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Player.dll") + "\"")
         {
@@ -56,6 +57,7 @@ public static class Session
         start.Environment["PERSISTENT_DATA_PATH"] = data ?? NewDataFolder();
         start.Environment.Remove("no_proxy");
         start.Environment.Remove("NO_PROXY");
+        if (setting != null) start.Environment[setting.Split('=')[0]] = setting.Split('=')[1];
         using (Process player = Process.Start(start))
         {
             player.StandardInput.Write(commands);

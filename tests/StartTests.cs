@@ -14,6 +14,10 @@ public class StartTests
         Assert.Contains("text \"ПРИНЯТЬ\"", steps[4]);
         Assert.Contains("scaleFactor 1,", steps[5]);
         Assert.Contains("sprite bcg2", steps[8]);
+
+        steps = Session.Play("frames 2\nshow Canvas\n", setting: "SCREEN_SIZE=720x960");
+
+        Assert.Contains("scaleFactor 0.75,", steps[2]);
     }
 
     [Fact]
@@ -62,6 +66,12 @@ public class StartTests
         Assert.Contains("Check: active True", steps[3]);
         Assert.Equal(2, (steps[4] + steps[5]).Split("WWW Error: 502").Length - 1);
         Assert.Contains("text \"No internet connection\"", steps[6]);
+
+        steps = Session.Play("frames 3\nshow PolicyEnterText\ntap PrivacyPolicyWindow CheckConnection\nframes 3\nshow PolicyEnterText\n", port: port, setting: "OFFLINE=1");
+
+        Assert.DoesNotContain("WWW Error: 502", string.Join("\n", steps));
+        Assert.Contains("text \"No internet connection\"", steps[2]);
+        Assert.Contains("text \"No internet connection\"", steps[5]);
     }
 
     [Fact]

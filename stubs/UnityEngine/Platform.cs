@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine and the phone (not the engine): Application, Screen, Input, Time,
 // PlayerPrefs, Resources, Debug and WWW of the UnityEngine namespace. What would reach the phone is
-// printed; the phone's language comes from LANG, and PERSISTENT_DATA_PATH sets the app's data folder.
+// printed; the phone's language comes from LANG, PERSISTENT_DATA_PATH sets the app's data folder,
+// OFFLINE (any value) makes internetReachability say NotReachable and SCREEN_SIZE (WIDTHxHEIGHT) sets
+// the screen.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,7 +42,7 @@ namespace UnityEngine
 
         public static NetworkReachability internetReachability
         {
-            get { return NetworkReachability.ReachableViaLocalAreaNetwork; }
+            get { return Environment.GetEnvironmentVariable("OFFLINE") == null ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
         }
 
         public static string identifier
@@ -73,9 +75,11 @@ namespace UnityEngine
     {
         public static int sleepTimeout;
 
-        public static int width { get { return 720; } }
+        static readonly int[] size = (Environment.GetEnvironmentVariable("SCREEN_SIZE") ?? "720x1280").Split('x').Select(int.Parse).ToArray();
 
-        public static int height { get { return 1280; } }
+        public static int width { get { return size[0]; } }
+
+        public static int height { get { return size[1]; } }
     }
 
     public static class SleepTimeout
