@@ -57,7 +57,11 @@ public static class Session
         start.Environment["PERSISTENT_DATA_PATH"] = data ?? NewDataFolder();
         start.Environment.Remove("no_proxy");
         start.Environment.Remove("NO_PROXY");
-        if (setting != null) start.Environment[setting.Split('=')[0]] = setting.Split('=')[1];
+        if (setting != null)
+        {
+            string[] pair = setting.Split('=', 2);
+            start.Environment[pair[0]] = pair[1];
+        }
         using (Process player = Process.Start(start))
         {
             player.StandardInput.Write(commands);
