@@ -53,6 +53,7 @@ public class ADS : MonoBehaviour
         if (_AD.Length > 1)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         countADS = 0;
@@ -135,6 +136,7 @@ public class ADS : MonoBehaviour
                 SceneManager.LoadScene(nextScene);
                 break;
             case ShowResult.Failed:
+                SceneManager.LoadScene(nextScene);
                 break;
         }
     }

@@ -35,6 +35,12 @@ public class NorvaRixAds : MonoBehaviour {
 		if (www.error == null) {
 			Debug.Log(www.text);
 			SimpleJSON.JSONNode node = SimpleJSON.JSON.Parse(www.text);
+			if (node == null) {
+				if (listener != null) {
+					listener.onFail();
+				}
+				yield break;
+			}
 			NorvaRixAd.Name = (string)node["caption"];
 			NorvaRixAd.ImageURL = (string)node["image"];
 			NorvaRixAd.GameURL = (string)node["url"];

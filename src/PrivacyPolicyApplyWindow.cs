@@ -101,7 +101,7 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
 
     public void CheckConnection()
     {
-        if (!isPoliticsLoaded)
+        if (!isPoliticsLoaded && !isPoliticsLoading)
         {
             // Rewinding the index lets a manual retry walk the whole server list again after every
             // server failed.

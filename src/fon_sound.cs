@@ -14,5 +14,9 @@ public class fon_sound : MonoBehaviour
             DontDestroyOnLoad(gameObject);
 
         }
+        else
+        {
+            Destroy(gameObject);
+        }
     }
 }

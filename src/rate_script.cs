@@ -137,6 +137,7 @@ public class rate_script : MonoBehaviour
 		GameObject.Find ("text_intro").GetComponent<Text> ().enabled=false;
 		GameObject.Find ("text_enter").GetComponent<Text> ().enabled=false;
 		GameObject.Find ("InputField").GetComponent<InputField> ().enabled=false;
+		GameObject.Find ("send").GetComponent<Image> ().enabled=false;
 		GameObject.Find ("fon_rate").SetActive (false);
 		
 		stars[0].GetComponent<RectTransform>().anchoredPosition=new Vector2(-170,20);
@@ -149,7 +150,9 @@ public class rate_script : MonoBehaviour
 	public void send(){
 
 		Send_audio.Play();
-		// Sending waits one second so the send sound plays before the dialog closes.
+		// Sending waits one second so the send sound plays before the dialog closes; a second tap
+		// within that second restarts the wait instead of sending twice.
+		CancelInvoke("Send");
 		Invoke("Send",1f);	
 
 	}

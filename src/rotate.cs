@@ -624,6 +624,7 @@ public class rotate : MonoBehaviour {
 		RenderTexture.active = null;
 		GameObject.Destroy (rt);
 		byte[] bytes = screenShot.EncodeToPNG ();
+		GameObject.Destroy (screenShot);
 		// Always the same file name with no extension, so each share overwrites the previous
 		// image.
 		Initializer.fileName = Application.persistentDataPath + "/" + file;

@@ -43,6 +43,11 @@ public class AdTests
         Assert.Equal(clicks + 1, Clicks());
         Assert.DoesNotContain("Analytics Баннер", steps[27]);
         Assert.Contains("Analytics Баннер Клик=Start_Screen", steps[29]);
+
+        steps = Session.Play("frames 2\ntap Menu start\nframes 60\ntap Select object_1\nframes 1\n", setting: "UNITY_ADS_RESULT=Failed");
+
+        Assert.Contains("Unity Ads result Failed", steps[5]);
+        Assert.Contains("Scene Game_Screen", steps[5]);
     }
 
     [Fact]

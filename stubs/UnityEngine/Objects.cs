@@ -208,6 +208,11 @@ namespace UnityEngine
         {
             Host.invokes.Add(new Host.Invocation { owner = this, method = methodName, time = Host.time + time });
         }
+
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(i => i.owner == this && i.method == methodName);
+        }
     }
 
     public class Transform : Component
