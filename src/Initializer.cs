@@ -27,7 +27,7 @@ public class Initializer : MonoBehaviour
 		// other than Russian gets English.
 		if (Application.systemLanguage == SystemLanguage.Russian) Localizator.activeLanguage = Language.Russian;
 		else Localizator.activeLanguage = Language.English;
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 		
 	void Start ()

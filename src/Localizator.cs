@@ -106,7 +106,7 @@ public static class Localizator
         }
         catch (System.Exception e)
         {
-            Debug.Log(e.StackTrace.ToString());
+            Debug.Log(e.StackTrace);
         }
 
         return value;
@@ -123,7 +123,7 @@ public static class Localizator
         }
         catch (System.Exception e)
         {
-            Debug.Log(e.StackTrace.ToString());
+            Debug.Log(e.StackTrace);
             return null;
         }
     }

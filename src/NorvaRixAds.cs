@@ -41,9 +41,9 @@ public class NorvaRixAds : MonoBehaviour {
 				}
 				yield break;
 			}
-			NorvaRixAd.Name = (string)node["caption"];
-			NorvaRixAd.ImageURL = (string)node["image"];
-			NorvaRixAd.GameURL = (string)node["url"];
+			NorvaRixAd.Name = node["caption"];
+			NorvaRixAd.ImageURL = node["image"];
+			NorvaRixAd.GameURL = node["url"];
 			NorvaRixAd.Key = key;
 			ctx.StartCoroutine(LoadImage());
 	    } else { 

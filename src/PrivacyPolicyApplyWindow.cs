@@ -157,9 +157,8 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
     /// </summary>
     private System.Collections.IEnumerator _LoadPolicyText()
     {
-        string url = NorvarixKey;
         // Each attempt builds the address as the current base plus the key plus a trailing slash.
-        url = Urls[CurrentUrl] + NorvarixKey + "/";
+        string url = Urls[CurrentUrl] + NorvarixKey + "/";
 
         WWW www = new WWW(url);
 

@@ -80,11 +80,9 @@ public class Share_buttons : MonoBehaviour
         if (File.Exists(Initializer.fileName))
         {
             UnityEngine.Debug.Log("3201 - Создание картинки на Эдит2");
-            Texture2D SpriteTexture = null;
-            byte[] fileData;
-            fileData = File.ReadAllBytes(Initializer.fileName);
+            byte[] fileData = File.ReadAllBytes(Initializer.fileName);
             // The 2x2 size is a placeholder; LoadImage resizes the texture to the decoded image.
-            SpriteTexture = new Texture2D(2, 2);
+            Texture2D SpriteTexture = new Texture2D(2, 2);
             SpriteTexture.LoadImage(fileData);
             // Pivot (1, 1) places the sprite origin at its top-right corner.
             GameObject.Find("ScreenShot").GetComponent<Image>().sprite = Sprite.Create(SpriteTexture,

@@ -9,7 +9,7 @@ public class option_camera : MonoBehaviour
     {
         // Scales the UI so a screen 1280 pixels tall gives factor 1; a 1920-pixel screen gives
         // 1.5.
-        canvas.scaleFactor = 1f * (Screen.height / 1280f);
+        canvas.scaleFactor = Screen.height / 1280f;
     }
 
     void Update()

@@ -109,7 +109,7 @@ public class rotate : MonoBehaviour {
 			// Vector2.Angle is unsigned (0 to 180), so the sign is taken from whether the pointer
 			// is above the mower. For example, a pointer straight above gives 90, which is negated
 			// to -90.
-			float angle = Vector2.Angle (Vector2.left, vectorPosition - transform.position) * 1;
+			float angle = Vector2.Angle (Vector2.left, vectorPosition - transform.position);
 			transform.eulerAngles = new Vector3 (0f, 0f, transform.position.y < vectorPosition.y ? -angle : angle);
 		}
 		// Runs every frame, whether or not a drag is active. It ends the drag when the mower goes
@@ -140,7 +140,7 @@ public class rotate : MonoBehaviour {
 			}
 			// One mask stamp is added per physics step while dragging, parented to Canvas/Mask.
 			// The mower's world x and y are used as the stamp's local position.
-			GameObject no = (GameObject)Instantiate (prefab);
+			GameObject no = Instantiate (prefab);
 			no.transform.SetParent (GameObject.Find ("Canvas/Mask").transform, false);
 			no.transform.localPosition = new Vector2(lawnMover.GetComponent<RectTransform>().position.x,lawnMover.GetComponent<RectTransform>().position.y);
 			mark_cell ();
