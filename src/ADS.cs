@@ -49,8 +49,8 @@ public class ADS : MonoBehaviour
 
     void Awake()
     {
-        ADS[] _AD = FindObjectsOfType<ADS>();
-        if (_AD.Length > 1)
+        ADS[] instances = FindObjectsOfType<ADS>();
+        if (instances.Length > 1)
         {
             Destroy(this.gameObject);
             return;
@@ -115,7 +115,7 @@ public class ADS : MonoBehaviour
     }
 #endregion
 
-#region United
+#region UnityAds
 
     void ShowADS()
     {

@@ -52,11 +52,11 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
     private float WindowY;
 
 
-    private bool isPoliticsLoaded = false;
+    private bool isPolicyLoaded = false;
 
-    private bool isPoliticsLoading = false;
+    private bool isPolicyLoading = false;
 
-    private bool toogleValue;
+    private bool toggleValue;
 
     public bool Test;
 
@@ -101,7 +101,7 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
 
     public void CheckConnection()
     {
-        if (!isPoliticsLoaded && !isPoliticsLoading)
+        if (!isPolicyLoaded && !isPolicyLoading)
         {
             // Rewinding the index lets a manual retry walk the whole server list again after every
             // server failed.
@@ -128,13 +128,13 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
 
     private void Init()
     {
-        isPoliticsLoading = true;
+        isPolicyLoading = true;
 
         SetInterfaceToCurrentState();
 
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
-            isPoliticsLoading = false;
+            isPolicyLoading = false;
 
             SetInterfaceToCurrentState();
         }
@@ -182,16 +182,16 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
                 {
                     PolicyText.text = PolicyTextReceived;
 
-                    isPoliticsLoaded = true;
+                    isPolicyLoaded = true;
 
-                    isPoliticsLoading = false;
+                    isPolicyLoading = false;
 
                     SetInterfaceToCurrentState();
                 }
             }
             else
             {
-                isPoliticsLoading = false;
+                isPolicyLoading = false;
                 SetInterfaceToCurrentState();
 
                 // When this passes the last index no retry runs, and the window shows the
@@ -205,7 +205,7 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
         }
         else
         {
-            isPoliticsLoading = false;
+            isPolicyLoading = false;
 
             SetInterfaceToCurrentState();
 
@@ -229,7 +229,7 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
     /// </summary>
     private void SetInterfaceToCurrentState()
     {
-        if (isPoliticsLoaded)
+        if (isPolicyLoaded)
         {
             PolicyEnterText.text = PrivacyLocalizator.GetTextValue("PrivacyPolicy.PolicyText");
 
@@ -258,7 +258,7 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
             Policy.SetActive(false);
         }
 
-        if (isPoliticsLoading)
+        if (isPolicyLoading)
         {
             PolicyEnterText.text = PrivacyLocalizator.GetTextValue("PrivacyPolicy.Loading");
 
@@ -280,15 +280,15 @@ public class PrivacyPolicyApplyWindow : MonoBehaviour
     /// </summary>
     public void CheckBoxChanged()
     {
-        if (toogleValue)
+        if (toggleValue)
         {
             ApplyButton.interactable = false;
-            toogleValue = false;
+            toggleValue = false;
         }
         else
         {
             ApplyButton.interactable = true;
-            toogleValue = true;
+            toggleValue = true;
         }
     }
 

@@ -12,7 +12,7 @@ public class Select_button_1 : MonoBehaviour
 {
     public GameObject ADV;
 	private AudioSource click;
-	private int count_adv;
+	private int locked_object;
 	public string UnityAdsId = string.Empty;
 
 	void LateUpdate()
@@ -81,7 +81,7 @@ public class Select_button_1 : MonoBehaviour
 		{
 			// Remembered for HandleShowResult and Yes; any value other than 3 is treated as item
 			// 4.
-			count_adv = 3;
+			locked_object = 3;
 			ADV.SetActive(true);
 		}
 	}
@@ -103,7 +103,7 @@ public class Select_button_1 : MonoBehaviour
         }
 		else
 		{
-			count_adv = 4;
+			locked_object = 4;
 			ADV.SetActive(true);
 		}
 	}
@@ -114,7 +114,7 @@ public class Select_button_1 : MonoBehaviour
 		if (Advertisement.IsReady("rewardedVideo"))
 		{
 			FirebaseAnalytics.LogEvent("btn_ADV_yes(Selection_Screen)");
-			if (count_adv == 3)
+			if (locked_object == 3)
 			{
 				FirebaseAnalytics.LogEvent("Видеореклама", "Старт", "Элемент_3");
 			}
@@ -168,7 +168,7 @@ public class Select_button_1 : MonoBehaviour
 		{
 			case ShowResult.Finished:
 				Debug.Log("The ad was successfully shown.");
-				if (count_adv == 3)
+				if (locked_object == 3)
 				{
 					FirebaseAnalytics.LogEvent("Видеореклама", "Финиш", "Элемент_3");
 					Initializer.unlock_object_3 = true;
@@ -187,7 +187,7 @@ public class Select_button_1 : MonoBehaviour
 				break;
 			case ShowResult.Skipped:
 				Debug.Log("The ad was skipped before reaching the end.");
-				if (count_adv == 3)
+				if (locked_object == 3)
 				{
 					FirebaseAnalytics.LogEvent("Видеореклама", "Пропуск", "Элемент_3");
 					Initializer.unlock_object_3 = true;

@@ -17,11 +17,11 @@ public class rotate : MonoBehaviour {
 	GameObject prefab;
 	public int percent;
 	/// <summary>
-	/// on_obj marks the cells the mower has touched, and on_obj_2 marks the cells already added to
-	/// percent. Both must stay at 47 entries to match mark_cell.
+	/// mown_cells marks the cells the mower has touched, and counted_cells marks the cells already
+	/// added to percent. Both must stay at 47 entries to match mark_cell.
 	/// </summary>
-	bool[] on_obj = new bool[47];
-	bool[] on_obj_2 = new bool[47];
+	bool[] mown_cells = new bool[47];
+	bool[] counted_cells = new bool[47];
 	public float distance = 10f;
 	void LateUpdate(){
 		// Escape first closes the rating prompt if it is open. Only when the prompt is not open
@@ -140,17 +140,17 @@ public class rotate : MonoBehaviour {
 			}
 			// One mask stamp is added per physics step while dragging, parented to Canvas/Mask.
 			// The mower's world x and y are used as the stamp's local position.
-			GameObject no = Instantiate (prefab);
-			no.transform.SetParent (GameObject.Find ("Canvas/Mask").transform, false);
-			no.transform.localPosition = new Vector2(lawnMover.GetComponent<RectTransform>().position.x,lawnMover.GetComponent<RectTransform>().position.y);
+			GameObject stamp = Instantiate (prefab);
+			stamp.transform.SetParent (GameObject.Find ("Canvas/Mask").transform, false);
+			stamp.transform.localPosition = new Vector2(lawnMover.GetComponent<RectTransform>().position.x,lawnMover.GetComponent<RectTransform>().position.y);
 			mark_cell ();
-			// Counts each cell only once. on_obj_2 remembers the cells already added to percent,
+			// Counts each cell only once. counted_cells remembers the cells already added to percent,
 			// so passing over the same cell again adds nothing. When all 47 cells are counted,
 			// percent is 47, which click_up treats as a finished lawn.
-			for (int kt = 0; kt < on_obj.Length; kt++) {
-				if (on_obj [kt] && !on_obj_2 [kt]) {
-					Debug.Log (on_obj_2 [kt]+kt.ToString());
-					on_obj_2 [kt] = true;
+			for (int i = 0; i < mown_cells.Length; i++) {
+				if (mown_cells [i] && !counted_cells [i]) {
+					Debug.Log (counted_cells [i]+i.ToString());
+					counted_cells [i] = true;
 					percent += 1;
 				}
 			}
@@ -166,14 +166,14 @@ public class rotate : MonoBehaviour {
 	void mark_cell(){
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 4) {
-				on_obj [0] = true;
+				mown_cells [0] = true;
 				return;
 			}
 		}
 		if (lawnMover.GetComponent<RectTransform>().position.x < -1) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 4) {
-					on_obj [1] = true;
+					mown_cells [1] = true;
 					return;
 				}
 			}
@@ -181,7 +181,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < 0) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 4) {
-					on_obj [2] = true;
+					mown_cells [2] = true;
 					return;
 				}
 			}
@@ -189,7 +189,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < 1) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 4) {
-					on_obj [3] = true;
+					mown_cells [3] = true;
 					return;
 				}
 			}
@@ -197,7 +197,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 4) {
-					on_obj [4] = true;
+					mown_cells [4] = true;
 					return;
 				}
 			}
@@ -205,7 +205,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 3) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 4) {
-					on_obj [5] = true;
+					mown_cells [5] = true;
 					return;
 				}
 			}
@@ -214,7 +214,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 3) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 4) {
-						on_obj [6] = true;
+						mown_cells [6] = true;
 						return;
 					}
 				}
@@ -224,7 +224,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 3) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 4) {
-						on_obj [7] = true;
+						mown_cells [7] = true;
 						return;
 					}
 				}
@@ -234,7 +234,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 3) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 4) {
-						on_obj [8] = true;
+						mown_cells [8] = true;
 						return;
 					}
 				}
@@ -244,7 +244,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 3) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 4) {
-						on_obj [9] = true;
+						mown_cells [9] = true;
 						return;
 					}
 				}
@@ -253,7 +253,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 3) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 4) {
-					on_obj [10] = true;
+					mown_cells [10] = true;
 					return;
 				}
 			}
@@ -261,7 +261,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 3) {
-					on_obj [11] = true;
+					mown_cells [11] = true;
 					return;
 				}
 			}
@@ -270,7 +270,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 3) {
-						on_obj [12] = true;
+						mown_cells [12] = true;
 						return;
 					}
 				}
@@ -280,7 +280,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 3) {
-						on_obj [13] = true;
+						mown_cells [13] = true;
 						return;
 					}
 				}
@@ -290,7 +290,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 3) {
-						on_obj [14] = true;
+						mown_cells [14] = true;
 						return;
 					}
 				}
@@ -300,7 +300,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 3) {
-						on_obj [15] = true;
+						mown_cells [15] = true;
 						return;
 					}
 				}
@@ -309,7 +309,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 3) {
-					on_obj [16] = true;
+					mown_cells [16] = true;
 					return;
 				}
 			}
@@ -317,7 +317,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 2) {
-					on_obj [17] = true;
+					mown_cells [17] = true;
 					return;
 				}
 			}
@@ -326,7 +326,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 2) {
-						on_obj [18] = true;
+						mown_cells [18] = true;
 						return;
 					}
 				}
@@ -336,7 +336,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 2) {
-						on_obj [19] = true;
+						mown_cells [19] = true;
 						return;
 					}
 				}
@@ -346,7 +346,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 2) {
-						on_obj [20] = true;
+						mown_cells [20] = true;
 						return;
 					}
 				}
@@ -356,7 +356,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 2) {
-						on_obj [21] = true;
+						mown_cells [21] = true;
 						return;
 					}
 				}
@@ -365,7 +365,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 2) {
-					on_obj [22] = true;
+					mown_cells [22] = true;
 					return;
 				}
 			}
@@ -373,7 +373,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 1) {
-					on_obj [23] = true;
+					mown_cells [23] = true;
 					return;
 				}
 			}
@@ -382,7 +382,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 0) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 1) {
-						on_obj [24] = true;
+						mown_cells [24] = true;
 						return;
 					}
 				}
@@ -392,7 +392,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 0) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 1) {
-						on_obj [25] = true;
+						mown_cells [25] = true;
 						return;
 					}
 				}
@@ -402,7 +402,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 0) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 1) {
-						on_obj [26] = true;
+						mown_cells [26] = true;
 						return;
 					}
 				}
@@ -412,7 +412,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > 0) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 1) {
-						on_obj [27] = true;
+						mown_cells [27] = true;
 						return;
 					}
 				}
@@ -421,7 +421,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 1) {
-					on_obj [28] = true;
+					mown_cells [28] = true;
 					return;
 				}
 			}
@@ -429,7 +429,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 0) {
-					on_obj [29] = true;
+					mown_cells [29] = true;
 					return;
 				}
 			}
@@ -438,7 +438,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 0) {
-						on_obj [30] = true;
+						mown_cells [30] = true;
 						return;
 					}
 				}
@@ -448,7 +448,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 0) {
-						on_obj [31] = true;
+						mown_cells [31] = true;
 						return;
 					}
 				}
@@ -458,7 +458,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 0) {
-						on_obj [32] = true;
+						mown_cells [32] = true;
 						return;
 					}
 				}
@@ -468,7 +468,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -1) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < 0) {
-						on_obj [33] = true;
+						mown_cells [33] = true;
 						return;
 					}
 				}
@@ -477,7 +477,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < 0) {
-					on_obj [34] = true;
+					mown_cells [34] = true;
 					return;
 				}
 			}
@@ -485,7 +485,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < -1) {
-					on_obj [35] = true;
+					mown_cells [35] = true;
 					return;
 				}
 			}
@@ -494,7 +494,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < -1) {
-						on_obj [36] = true;
+						mown_cells [36] = true;
 						return;
 					}
 				}
@@ -504,7 +504,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < -1) {
-						on_obj [37] = true;
+						mown_cells [37] = true;
 						return;
 					}
 				}
@@ -514,7 +514,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < -1) {
-						on_obj [38] = true;
+						mown_cells [38] = true;
 						return;
 					}
 				}
@@ -524,7 +524,7 @@ public class rotate : MonoBehaviour {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y > -2) {
 					if (lawnMover.GetComponent<RectTransform>().position.y < -1) {
-						on_obj [39] = true;
+						mown_cells [39] = true;
 						return;
 					}
 				}
@@ -533,7 +533,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < -1) {
-					on_obj [40] = true;
+					mown_cells [40] = true;
 					return;
 				}
 			}
@@ -542,7 +542,7 @@ public class rotate : MonoBehaviour {
 		// reached between -3.5 and -2.
 		if (lawnMover.GetComponent<RectTransform>().position.x < -2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y < -2) {
-				on_obj [41] = true;
+				mown_cells [41] = true;
 				return;
 			}
 		}
@@ -550,7 +550,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < -1) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -2) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < -2) {
-					on_obj [42] = true;
+					mown_cells [42] = true;
 					return;
 				}
 			}
@@ -558,7 +558,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < 0) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > -1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < -2) {
-					on_obj [43] = true;
+					mown_cells [43] = true;
 					return;
 				}
 			}
@@ -566,7 +566,7 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < 1) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 0) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < -2) {
-					on_obj [44] = true;
+					mown_cells [44] = true;
 					return;
 				}
 			}
@@ -574,14 +574,14 @@ public class rotate : MonoBehaviour {
 		if (lawnMover.GetComponent<RectTransform>().position.x < 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.x > 1) {
 				if (lawnMover.GetComponent<RectTransform>().position.y < -2) {
-					on_obj [45] = true;
+					mown_cells [45] = true;
 					return;
 				}
 			}
 		}
 		if (lawnMover.GetComponent<RectTransform>().position.x > 2) {
 			if (lawnMover.GetComponent<RectTransform>().position.y < -2) {
-				on_obj [46] = true;
+				mown_cells [46] = true;
 			}
 		}
 	}
@@ -589,9 +589,9 @@ public class rotate : MonoBehaviour {
 	/// Clears both cell arrays so that no earlier marks remain.
 	/// </summary>
 	void final(){
-		for (int u = 0; u < on_obj.Length; u++) {
-			on_obj [u] = false;
-			on_obj_2 [u] = false;
+		for (int i = 0; i < mown_cells.Length; i++) {
+			mown_cells [i] = false;
+			counted_cells [i] = false;
 		}
 	}
 	public void btn_share(){
