@@ -65,7 +65,7 @@ public class rotate : MonoBehaviour {
 		// The finish check only runs when the drag is released, so completing the lawn mid-drag
 		// waits for release. finish_on keeps the window from opening a second time. final clears
 		// the cell flags but leaves percent as it is.
-		if (percent >= 47 && !finish_on) {
+		if (percent >= counted_cells.Length && !finish_on) {
 			finish_on = true;
 			finish_wind.SetActive (true);
 			final ();
